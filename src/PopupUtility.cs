@@ -27,16 +27,16 @@ namespace Library
 			{
 				Rectangle area;
 				
-				// Without an owner, centring uses the working area size, not its origin.
+				// Without an owner, the popup centres on the working area of its screen.
 				area = Screen.GetWorkingArea(ThePopup.Bounds);
 				
 				if (x_pos == 0)
-					screen.X = (area.Width - ThePopup.Size.Width) / 2;
+					screen.X = area.X + (area.Width - ThePopup.Size.Width) / 2;
 				else
 					screen.X = x_pos;
 				
 				if (y_pos == 0)
-					screen.Y = (area.Height - ThePopup.Size.Height) / 2;
+					screen.Y = area.Y + (area.Height - ThePopup.Size.Height) / 2;
 				else
 					screen.Y = y_pos;
 			}

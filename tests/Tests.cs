@@ -32,8 +32,8 @@ namespace Tests
 
 			popup = Popup();
 			area = Screen.GetWorkingArea(popup.Bounds);
-			Assert.Equal(new Point((area.Width - 200) / 2, (area.Height - 100) / 2), PopupUtility.Location(null, popup, 0, 0));
-			Assert.Equal(new Point(7, (area.Height - 100) / 2), PopupUtility.Location(null, popup, 7, 0));
+			Assert.Equal(new Point(area.X + (area.Width - 200) / 2, area.Y + (area.Height - 100) / 2), PopupUtility.Location(null, popup, 0, 0));
+			Assert.Equal(new Point(7, area.Y + (area.Height - 100) / 2), PopupUtility.Location(null, popup, 7, 0));
 
 			parent = new Form();
 			parent.StartPosition = FormStartPosition.Manual;
