@@ -2,9 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Library;
-
-#pragma warning disable 0109
 
 namespace Library {
 	public class FormShadow : Form {
